@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class cResetButton : MonoBehaviour {
+
+	public void Click () {
+		cResetPanelScript.Instance.gameObject.SetActive (true);
+	}
+}

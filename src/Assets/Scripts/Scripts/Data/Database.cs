@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Database
+{
+	public static string Root = Application.persistentDataPath + "/";
+}

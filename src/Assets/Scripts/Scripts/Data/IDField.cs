@@ -1,0 +1,10 @@
+using System;
+
+[AttributeUsage(AttributeTargets.Field, AllowMultiple = false)]
+public class IDField : System.Attribute
+{
+	public IDField()
+	{
+
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class GeneralSoundContainer : MonoBehaviour {
+
+	void Awake() {
+		DontDestroyOnLoad(transform.gameObject);
+	}
+}

@@ -1,0 +1,25 @@
+using UnityEngine;
+
+public class LaserSound2SoundController : MonoBehaviour {
+
+	public static LaserSound2SoundController Instance;
+	public AudioSource mAudioSource;
+
+	void Awake() {
+		Instance = this;
+		DontDestroyOnLoad(transform.gameObject);
+	}
+
+	// Use this for initialization
+	void Start () {
+		mAudioSource = GetComponent<AudioSource>();
+		mAudioSource.Stop();
+	}
+
+	public void Play() {
+		if(GameGraph.Setting.SoundEnabled == true) {
+			mAudioSource.Stop();
+			mAudioSource.Play();
+		}
+	}
+}

@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class cBombControllerInner : MonoBehaviour {
+
+	cBombController BombController;
+
+	// Use this for initialization
+	public void Start () {
+		BombController = transform.parent.gameObject.GetComponent<cBombController> ();
+	}
+
+	// Update is called once per frame
+	public void Update () {
+	}
+
+	void OnTriggerEnter2D(Collider2D _Collision)
+	{
+		BombController.OnTriggered (_Collision);
+	}
+}

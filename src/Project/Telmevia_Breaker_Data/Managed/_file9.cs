@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class cCircleController : cBaseDestroyableItem {
+
+	// Use this for initialization
+	public void Start () {
+		base.Start ();
+	}
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public abstract class cBaseLanguageRefresher : MonoBehaviour {
+
+	public abstract void RefreshLanguage();
+
+}
