@@ -48,7 +48,7 @@ public class Pooling : MonoBehaviour {
 		PooledRedPlusObjects = new List<GameObject>();
 		PooledGreenPlusObjects = new List<GameObject>();
 		PooledGreenPlusObjects = new List<GameObject>();
-		PooledRedBombObjects = new List<GameObject>();
+		PooledRedBomb2Objects = new List<GameObject>();
 		PooledLaserStarterObjects = new List<GameObject>();
 		PooledBallAdderObjects = new List<GameObject>();
 

@@ -1,4 +1,4 @@
-using Pooling;
+using static Pooling;
 using System;
 using UnityEngine;
 
