@@ -95,7 +95,7 @@ namespace UnityEngine
 
 		static void Destroy (GameObject _Object) {
 			_Object.Destroyed = true;
-			Coroutines.RemoveAll (c => c.Owner.gameObject == _Object);
+			StopCoroutines (c => c.Owner.gameObject == _Object);
 			foreach (Transform __Child in _Object.transform.Children) {
 				Destroy (__Child.gameObject);
 			}
@@ -137,7 +137,7 @@ namespace UnityEngine
 			Resume (false);
 
 			foreach (AsyncOperation __Operation in Operations.ToArray ()) {
-				__Operation.progress = Mathf.Min (__Operation.progress + 0.25f, 1f);
+				__Operation.progress = Math.Min (__Operation.progress + 0.25f, 1f);
 				if (__Operation.progress >= 1f) {
 					__Operation.isDone = true;
 					Operations.Remove (__Operation);
@@ -192,7 +192,7 @@ namespace UnityEngine
 					if (__Behaviour.enabled) {
 						Call (__Behaviour, "OnDisable", null);
 					}
-					Coroutines.RemoveAll (c => c.Owner == __Behaviour);
+					StopCoroutines (c => c.Owner == __Behaviour);
 				}
 			}
 			if (_Children) {
@@ -252,6 +252,10 @@ namespace UnityEngine
 			return __Coroutine;
 		}
 
+		static void StopCoroutines (Predicate<Coroutine> _Which) {
+			Coroutines.RemoveAll (c => c.Done = c.Done || _Which (c));
+		}
+
 		static void Step (Coroutine _Coroutine) {
 			bool __Next;
 			try {
@@ -262,6 +266,7 @@ namespace UnityEngine
 				__Next = false;
 			}
 			if (!__Next) {
+				_Coroutine.Done = true;
 				Coroutines.Remove (_Coroutine);
 				return;
 			}
@@ -274,7 +279,7 @@ namespace UnityEngine
 
 		static void Resume (bool _Fixed) {
 			foreach (Coroutine __Coroutine in Coroutines.ToArray ()) {
-				if (!Coroutines.Contains (__Coroutine)) {
+				if (__Coroutine.Done) {
 					continue;
 				}
 				bool __Ready;
@@ -612,6 +617,7 @@ namespace UnityEngine
 		internal MonoBehaviour Owner;
 		internal IEnumerator Routine;
 		internal object Wait;
+		internal bool Done;
 		internal int Frame;
 		internal float Until;
 	}
@@ -793,10 +799,6 @@ namespace UnityEngine
 
 		public static float Abs (float _Value) {
 			return Math.Abs (_Value);
-		}
-
-		public static float Min (float _A, float _B) {
-			return Math.Min (_A, _B);
 		}
 
 		public static float Sin (float _Value) {
