@@ -569,14 +569,6 @@ namespace UnityEngine
 			set { localRotation = value; }
 		}
 
-		public int childCount {
-			get { return Children.Count; }
-		}
-
-		public Transform GetChild (int _Index) {
-			return Children[_Index];
-		}
-
 		// A child by name or "a/b" path, inactive ones too.
 		public Transform Find (string _Path) {
 			Transform __Transform = this;
@@ -622,11 +614,7 @@ namespace UnityEngine
 		internal float Until;
 	}
 
-	public class YieldInstruction
-	{
-	}
-
-	public class WaitForSeconds : YieldInstruction
+	public class WaitForSeconds
 	{
 		internal float Seconds;
 
@@ -635,7 +623,7 @@ namespace UnityEngine
 		}
 	}
 
-	public class WaitForFixedUpdate : YieldInstruction
+	public class WaitForFixedUpdate
 	{
 	}
 
@@ -979,13 +967,8 @@ namespace UnityEngine
 
 	public class Sprite : Object
 	{
-		public Texture2D texture;
-		public Rect rect;
-
 		public static Sprite Create (Texture2D _Texture, Rect _Rect, Vector2 _Pivot) {
 			Sprite __Sprite = new Sprite ();
-			__Sprite.texture = _Texture;
-			__Sprite.rect = _Rect;
 			__Sprite.name = _Texture.name;
 			return __Sprite;
 		}

@@ -193,6 +193,6 @@ public class cCarEntity : cBaseEntity
 	
 	public float GetCurrentFuelTankTime()
 	{
-		return BaseFuelTankSecond + ((MaxFuelTankSecond - BaseFuelTankSecond) / (MaxFuelTankSecond_Level - 1)) * (CurrentFuelTankSecond_Level - 1);
+		return BaseFuelTankSecond + ((MaxFuelTankSecond - BaseFuelTankSecond) / (float)(MaxFuelTankSecond_Level - 1)) * (CurrentFuelTankSecond_Level - 1);
 	}
 }
