@@ -230,19 +230,6 @@ namespace UnityEngine
 			}
 		}
 
-		internal static void Send (GameObject _Object, string _Name, object _Value, bool _Children) {
-			foreach (Component __Component in _Object.Components.ToArray ()) {
-				if (__Component is MonoBehaviour __Behaviour) {
-					Call (__Behaviour, _Name, _Value);
-				}
-			}
-			if (_Children) {
-				foreach (Transform __Child in _Object.transform.Children.ToArray ()) {
-					Send (__Child.gameObject, _Name, _Value, true);
-				}
-			}
-		}
-
 		internal static Coroutine StartCoroutine (MonoBehaviour _Owner, IEnumerator _Routine) {
 			Coroutine __Coroutine = new Coroutine ();
 			__Coroutine.Owner = _Owner;
@@ -488,11 +475,11 @@ namespace UnityEngine
 		}
 
 		public void SendMessage (string _MethodName, object _Value) {
-			Engine.Send (this, _MethodName, _Value, false);
-		}
-
-		public void BroadcastMessage (string _MethodName, object _Value) {
-			Engine.Send (this, _MethodName, _Value, true);
+			foreach (Component __Component in Components.ToArray ()) {
+				if (__Component is MonoBehaviour __Behaviour) {
+					Engine.Call (__Behaviour, _MethodName, _Value);
+				}
+			}
 		}
 	}
 
@@ -566,7 +553,6 @@ namespace UnityEngine
 
 		public Quaternion rotation {
 			get { return localRotation; }
-			set { localRotation = value; }
 		}
 
 		// A child by name or "a/b" path, inactive ones too.
@@ -774,11 +760,6 @@ namespace UnityEngine
 		public static int Range (int _Min, int _Max) {
 			return _Max <= _Min ? _Min : m_Random.Next (_Min, _Max);
 		}
-
-		// The top is kept.
-		public static float Range (float _Min, float _Max) {
-			return _Min + (_Max - _Min) * (float)(m_Random.Next (0, 1000001) / 1000000.0);
-		}
 	}
 
 	public static class Mathf
@@ -936,10 +917,6 @@ namespace UnityEngine
 		public static Color Lerp (Color _A, Color _B, float _T) {
 			_T = Mathf.Clamp01 (_T);
 			return new Color (_A.r + (_B.r - _A.r) * _T, _A.g + (_B.g - _A.g) * _T, _A.b + (_B.b - _A.b) * _T, _A.a + (_B.a - _A.a) * _T);
-		}
-
-		public override string ToString () {
-			return string.Format (System.Globalization.CultureInfo.InvariantCulture, "RGBA({0:0.##}, {1:0.##}, {2:0.##}, {3:0.##})", r, g, b, a);
 		}
 	}
 
