@@ -61,8 +61,8 @@ public class Host
 				if (__Button != null && __Button.GetComponent<Button> () != null) {
 					__Button.GetComponent<Button> ().onClick.Invoke ();
 					Engine.Frame ();
-				} else {
-					Console.WriteLine ("no button shown at " + __Words[1]);
+				} else if (__Button != null) {
+					Console.WriteLine ("not a button: " + __Words[1]);
 				}
 				return;
 			case "release 1":
@@ -70,7 +70,7 @@ public class Host
 				if (__Label != null && __Label.GetComponent<IPointerUpHandler> () != null) {
 					__Label.GetComponent<IPointerUpHandler> ().OnPointerUp (new PointerEventData ());
 					Engine.Frame ();
-				} else {
+				} else if (__Label != null) {
 					Console.WriteLine ("nothing to release at " + __Words[1]);
 				}
 				return;
