@@ -141,22 +141,26 @@ public class ActionItemTests
 	}
 
 	[Fact]
-	public void LaserStarterShowsTheLaserWhichDestroysUntilTheRoundEnds () {
-		using (Game __Game = Round ()) {
-			cLaserStarterController __Starter = DestroyableItemFactory.CreateLaserStarter (1, 1, Wave ());
-			__Game.Run ("frames 2");
-			GameObject __Box = Body ("Box");
+	public void TheLaserDestroysWhatItTouchesAndKeepsNewLaserStartersAndBallAddersAwayUntilTheNextLaunch () {
+		// Seed 100's first wave has a laser starter; without the laser, its second wave has a laser starter and a ball adder
+		foreach (bool __Laser in new bool[] { false, true }) {
+			using (Game __Game = new Game ().Start ().Play ("Rigid", 100)) {
+				__Game.Launch ();
+				if (__Laser) {
+					__Game.Touch (Ball (), Game.Named ("LaserStarter(Clone)").Single ());
+					GameObject __Box = Game.Bodies ()[0];
+					__Game.Touch (__Game.Find ("Laser"), __Box);
+					Assert.False (__Box.activeInHierarchy);
+				}
+				__Game.Run ("seed 100");
+				__Game.LandAll ();
+				__Game.Run ("frames 60");
+				Assert.Equal (__Laser, __Game.Shown ("Laser"));
+				Assert.Equal (__Laser ? 0 : 2, Game.Named ("LaserStarter(Clone)").Concat (Game.Named ("BallAdder(Clone)")).Count (i => i.transform.position.y > 150));
 
-			__Game.Touch (Ball (), __Starter.gameObject);
-			Assert.False (__Starter.gameObject.activeSelf);
-			Assert.True (__Game.Shown ("Laser"));
-
-			__Game.Touch (__Game.Find ("Laser"), __Box);
-			Assert.False (__Box.activeInHierarchy);
-			Assert.True (__Game.Shown ("Laser"));
-
-			__Game.LandAll ();
-			Assert.False (__Game.Shown ("Laser"));
+				__Game.Launch ();
+				Assert.False (__Game.Shown ("Laser"));
+			}
 		}
 	}
 
@@ -170,22 +174,6 @@ public class ActionItemTests
 			Assert.False (__Adder.gameObject.activeSelf);
 			Assert.Equal (2, GameController.Instance.BallControllerList.Count);
 			Assert.Contains (Game.Named ("Ball(Clone)"), b => b.transform.position.Equals (GameController.Instance.GunPosition));
-		}
-	}
-
-	[Fact]
-	public void NoLaserStarterOrBallAdderComesWhileTheLaserIsOn () {
-		// Seed 100's first wave has a laser starter and a ball adder; the laser is started before it comes
-		foreach (bool __Laser in new bool[] { false, true }) {
-			using (Game __Game = new Game ().Start ()) {
-				__Game.Run ("seed 100", "click Canvas/Rigid", "frames 1");
-				if (__Laser) {
-					__Game.Touch (Ball (), DestroyableItemFactory.CreateLaserStarter (0, 1, Wave ()).gameObject);
-				}
-				__Game.Run ("frames 100");
-				Assert.Equal (__Laser, __Game.Shown ("Laser"));
-				Assert.Equal (__Laser ? 0 : 2, Game.Named ("LaserStarter(Clone)").Count + Game.Named ("BallAdder(Clone)").Count);
-			}
 		}
 	}
 

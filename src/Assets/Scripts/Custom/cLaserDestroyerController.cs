@@ -4,7 +4,7 @@ public class cLaserDestroyerController : MonoBehaviour {
 
 	public static cLaserDestroyerController Instance;
 
-	private bool RoundStarted;
+	private int StartWave;
 
 	public void Awake () {
 		Instance = this;
@@ -16,15 +16,13 @@ public class cLaserDestroyerController : MonoBehaviour {
 	}
 
 	public void Active () {
-		RoundStarted = false;
+		StartWave = GameController.Instance.WaveCount;
 		this.gameObject.SetActive (true);
 	}
 
-	// The laser stays on until the round ends: when the new wave is created
+	// The laser stays on through the round's end and the wave it brings, until the balls are launched again
 	public void Update () {
-		if (GameController.Instance.NewWaveCreated == false) {
-			RoundStarted = true;
-		} else if (RoundStarted == true) {
+		if (GameController.Instance.WaveCount > StartWave && cTouchControllers.Instance.IsLaunchingBall) {
 			this.gameObject.SetActive (false);
 		}
 	}
