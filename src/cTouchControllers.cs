@@ -227,6 +227,10 @@ public class cTouchControllers : MonoBehaviour {
 					GameGraph.Setting.MaxLevel = GameController.Level;
 				}
 
+				if(GameGraph.Setting.MaxScore < GameGraph.Score) {
+					GameGraph.Setting.MaxScore = GameGraph.Score;
+				}
+
 				GameGraph.Setting.Save();
 
 				GameGraph.MaxScore.text = "Max Score : " + GameGraph.Setting.MaxScore;

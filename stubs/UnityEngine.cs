@@ -1083,8 +1083,11 @@ namespace UnityEngine.UI
 
 		public ButtonClickedEvent onClick = new ButtonClickedEvent ();
 
+		// As in the engine, only the left button clicks
 		public void OnPointerClick (PointerEventData _EventData) {
-			onClick.Invoke ();
+			if (_EventData.button == PointerEventData.InputButton.Left) {
+				onClick.Invoke ();
+			}
 		}
 	}
 }
@@ -1113,6 +1116,9 @@ namespace UnityEngine.EventSystems
 {
 	public class PointerEventData
 	{
+		public enum InputButton { Left, Right, Middle }
+
+		public InputButton button;
 	}
 
 	public interface IPointerUpHandler

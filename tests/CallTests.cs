@@ -165,6 +165,13 @@ public class CallTests
 			Assert.Null (cAwardsEntity.GetEntityByID (5));
 			Assert.Equal (4, cBaseEntity.GetAll<cCarEntity> ().Single ().ID);
 			Assert.Empty (cBaseEntity.GetAll<cAwardsEntity> ());
+
+			// a float field comes back too
+			cSpeedEntity __Speed = new cSpeedEntity ();
+			__Speed.ID = 2;
+			__Speed.Speed = 2.5f;
+			__Speed.Save ();
+			Assert.Equal (2.5f, new cSpeedEntity (2).Speed);
 		}
 	}
 
@@ -186,5 +193,22 @@ public class CallTests
 			__Default.Save ();
 			Assert.Equal (180, cCarEntity.GetEntityByID (6).GetCurrentFuelTankTime ());
 		}
+	}
+}
+
+// An entity with a float field, which the game's entities don't have yet
+[DBTable ("Data9")]
+public class cSpeedEntity : cBaseEntity
+{
+	[DBField ("ID", 0)]
+	[IDField]
+	public int ID;
+	[DBField ("Speed", 0f)]
+	public float Speed;
+
+	public cSpeedEntity (int _ID) : base (_ID) {
+	}
+
+	public cSpeedEntity () {
 	}
 }

@@ -171,12 +171,17 @@ public class RoundTests
 			Assert.False (__Game.Shown ("Canvas/EndPanel"));
 			Assert.False (__First.activeInHierarchy);
 			Assert.True (__Second.ItemBody.activeInHierarchy);
-			PlayRound (__Game);
+			// a point over the best
+			__Game.Launch ();
+			__Game.Touch (Game.Named ("Ball(Clone)")[0], __Second.ItemBody);
+			__Game.LandAll ();
+			__Game.Run ("frames 100");
 			Assert.Equal ("Wave 2", __Game.Text ("WaveTextMesh"));
 
 			__Game.Touch (__Second.ItemBody, __Launcher);
 			Assert.True (__Game.Shown ("Canvas/EndPanel2"));
 			Assert.Equal (3, Game.SavedSetting ().MaxLevel);
+			Assert.Equal (26, Game.SavedSetting ().MaxScore);
 			GameController __Old = GameController.Instance;
 			__Game.Run ("click Canvas/EndPanel2/GoBack", "frames 150");
 			Assert.NotSame (__Old, GameController.Instance);
@@ -185,7 +190,19 @@ public class RoundTests
 			object __Posted = null;
 			FB.API ("/app/scores", HttpMethod.GET, r => __Posted = ((List<object>)r.ResultDictionary["data"]).Cast<Dictionary<string, object>> ()
 				.Single (s => ((Dictionary<string, object>)s["user"])["id"].Equals ("me"))["score"]);
-			Assert.Equal (25, Convert.ToInt64 (__Posted));
+			Assert.Equal (26, Convert.ToInt64 (__Posted));
+		}
+	}
+
+	[Fact]
+	public void GoBackAtTheFirstEndPanelSavesANewBestScore () {
+		using (Game __Game = Game.Saved (25, 1).Start ().Play ()) {
+			List<GameObject> __Bodies = Game.Bodies ();
+			__Game.Launch ();
+			__Game.Touch (Game.Named ("Ball(Clone)")[0], __Bodies[0]);
+			__Game.Touch (__Bodies[1], __Game.Find ("BallLauncher"));
+			__Game.Run ("click Canvas/EndPanel/GoBack", "frames 5");
+			Assert.Equal (26, Game.SavedSetting ().MaxScore);
 		}
 	}
 

@@ -8,6 +8,6 @@ public class cButtonText : MonoBehaviour, IPointerUpHandler
 	public void OnPointerUp (PointerEventData eventData)
 	{
 		Button button = this.transform.parent.GetComponent<Button> ();
-		button.OnPointerClick (null);
+		button.OnPointerClick (eventData);
 	}
 }

@@ -137,7 +137,7 @@ public class cBaseDestroyableItem: MonoBehaviour {
 	}
 
 	public void CalculateDestroy () {
-		if ( DestroyStarted == true && (int)((Time.unscaledTime - this.DestroyStartTime)) > 1.5)  {
+		if ( DestroyStarted == true && (Time.unscaledTime - this.DestroyStartTime) > 1.5)  {
 
 			this.Explosion.transform.localPosition = Vector3.zero;
 			this.gameObject.SetActive (false);
@@ -145,7 +145,7 @@ public class cBaseDestroyableItem: MonoBehaviour {
 			this.ItemText.SetActive (true);	
 
 			this.ItemBody.transform.localPosition = Vector3.zero;
-			this.ItemBody.transform.localRotation = new Quaternion(0,0,0,0);
+			this.ItemBody.transform.localRotation = Quaternion.identity;
 			this.m_ParticleSystem.enableEmission = false;
 
 		} else if ( DestroyStarted == true ) {

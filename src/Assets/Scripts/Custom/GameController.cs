@@ -492,6 +492,11 @@ public class GameController : MonoBehaviour
             GameGraph.Setting.MaxLevel = Level;
         }
 
+        if (GameGraph.Setting.MaxScore < GameGraph.Score)
+        {
+            GameGraph.Setting.MaxScore = GameGraph.Score;
+        }
+
         GameGraph.Setting.Save();
 
         GameGraph.Score = 0;

@@ -66,14 +66,14 @@ public class cBombController : cBaseActionItem
 
     public void CalculateDestroy()
     {
-        if (DestroyStarted && (int)(Time.unscaledTime - DestroyStartTime) > 1.5)
+        if (DestroyStarted && Time.unscaledTime - DestroyStartTime > 1.5)
         {
             Explosion.transform.localPosition = Vector3.zero;
             gameObject.SetActive(false);
 
             BombInner.SetActive(true);
             BombInner.transform.localPosition = Vector3.zero;
-            BombInner.transform.localRotation = new Quaternion(0, 0, 0, 0);
+            BombInner.transform.localRotation = Quaternion.identity;
 
             m_ParticleSystem.enableEmission = false;
         }

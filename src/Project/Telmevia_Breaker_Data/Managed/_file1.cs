@@ -67,14 +67,14 @@ public class cBombController2 : cBaseActionItem {
 
 	public void CalculateDestroy()
 	{
-		if (DestroyStarted && (int)(Time.unscaledTime - DestroyStartTime) > 1.5f) {
+		if (DestroyStarted && Time.unscaledTime - DestroyStartTime > 1.5f) {
 			Explosion.transform.localPosition = Vector3.zero;
 
 			this.gameObject.SetActive (false);
 
 			BombInner.SetActive (true);
 			BombInner.transform.localPosition = Vector3.zero;
-			BombInner.transform.localRotation = new Quaternion (0.0f, 0.0f, 0.0f, 0.0f);
+			BombInner.transform.localRotation = Quaternion.identity;
 			m_ParticleSystem.enableEmission = false;
 		} else if (DestroyStarted) {
 			m_ParticleSystem.transform.localPosition = BombInner.transform.localPosition;

@@ -58,14 +58,14 @@ public class cGreenPlusController : cBaseActionItem {
 
 	public void CalculateDestroy()
 	{
-		if (DestroyStarted && (int)(Time.unscaledTime - DestroyStartTime) > 1.5f) {
+		if (DestroyStarted && Time.unscaledTime - DestroyStartTime > 1.5f) {
 			Explosion.transform.localPosition = Vector3.zero;
 
 			this.gameObject.SetActive (false);
 
 			GreenPlusInner.SetActive (true);
 			GreenPlusInner.transform.localPosition = Vector3.zero;
-			GreenPlusInner.transform.localRotation = new Quaternion (0.0f, 0.0f, 0.0f, 0.0f);
+			GreenPlusInner.transform.localRotation = Quaternion.identity;
 
 			m_ParticleSystem.enableEmission = false;
 		} else if (DestroyStarted) {

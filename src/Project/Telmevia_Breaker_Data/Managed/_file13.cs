@@ -58,14 +58,14 @@ public class cRedPlusController : cBaseActionItem {
 
 	public void CalculateDestroy()
 	{
-		if (DestroyStarted && (int)(Time.unscaledTime - DestroyStartTime) > 1.5f) {
+		if (DestroyStarted && Time.unscaledTime - DestroyStartTime > 1.5f) {
 			Explosion.transform.localPosition = Vector3.zero;
 
 			this.gameObject.SetActive (false);
 
 			RedPlusInner.SetActive (true);
 			RedPlusInner.transform.localPosition = Vector3.zero;
-			RedPlusInner.transform.localRotation = new Quaternion (0.0f, 0.0f, 0.0f, 0.0f);
+			RedPlusInner.transform.localRotation = Quaternion.identity;
 
 			m_ParticleSystem.enableEmission = false;
 		} else if (DestroyStarted) {

@@ -57,7 +57,7 @@ public class cBaseEntity
 									}
 									else if(cFieldInfo.FieldType == typeof(float))
 									{
-										cFieldInfo.SetValue(this , Convert.ToDouble(cObject));
+										cFieldInfo.SetValue(this , Convert.ToSingle(cObject));
 									}
 									else if(cFieldInfo.FieldType == typeof(decimal))
 									{
