@@ -1116,7 +1116,7 @@ namespace UnityEngine.EventSystems
 {
 	public class PointerEventData
 	{
-		public enum InputButton { Left, Right, Middle }
+		public enum InputButton { Left }
 
 		public InputButton button;
 	}
