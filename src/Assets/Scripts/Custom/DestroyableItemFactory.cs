@@ -88,39 +88,39 @@ public class DestroyableItemFactory : UnityEngine.Object
     {
         GameObject _Object = Manager.CreateRedPlus(GameUtils.ConvertColumnRowToCoordinate(_Column, _Row));
 
-        cRedPlusController _BombController = _Object.GetComponent<cRedPlusController>();
-        _BombController.SetWave(_Wave);
+        cRedPlusController _RedPlusController = _Object.GetComponent<cRedPlusController>();
+        _RedPlusController.SetWave(_Wave);
 
-        return _BombController;
+        return _RedPlusController;
     }
 
     public static cGreenPlusController CreateGreenPlus(int _Column, int _Row, int _Wave)
     {
         GameObject _Object = Manager.CreateGreenPlus(GameUtils.ConvertColumnRowToCoordinate(_Column, _Row));
 
-        cGreenPlusController _BombController = _Object.GetComponent<cGreenPlusController>();
-        _BombController.SetWave(_Wave);
+        cGreenPlusController _GreenPlusController = _Object.GetComponent<cGreenPlusController>();
+        _GreenPlusController.SetWave(_Wave);
 
-        return _BombController;
+        return _GreenPlusController;
     }
 
     public static cLaserStarterController CreateLaserStarter(int _Column, int _Row, int _Wave)
     {
         GameObject _Object = Manager.CreateLaserStarter(GameUtils.ConvertColumnRowToCoordinate(_Column, _Row));
 
-        cLaserStarterController _BombController = _Object.GetComponent<cLaserStarterController>();
-        _BombController.SetWave(_Wave);
+        cLaserStarterController _LaserStarterController = _Object.GetComponent<cLaserStarterController>();
+        _LaserStarterController.SetWave(_Wave);
 
-        return _BombController;
+        return _LaserStarterController;
     }
 
     public static cBallAdderController CreateBallAdder(int _Column, int _Row, int _Wave)
     {
         GameObject _Object = Manager.CreateBallAdder(GameUtils.ConvertColumnRowToCoordinate(_Column, _Row));
 
-        cBallAdderController _BombController = _Object.GetComponent<cBallAdderController>();
-        _BombController.SetWave(_Wave);
+        cBallAdderController _BallAdderController = _Object.GetComponent<cBallAdderController>();
+        _BallAdderController.SetWave(_Wave);
 
-        return _BombController;
+        return _BallAdderController;
     }
 }

@@ -333,46 +333,46 @@ public class GameController : MonoBehaviour
             else if (_ItemType > 150 && !_BlackHoleCreated && _ItemType < 161)
             {
                 _BlackHoleCreated = true;
-                cBlackHoleController _BlackHoleController = DestroyableItemFactory.CreateBlackHole(_BoxColumn, 0, WaveCount);
+                DestroyableItemFactory.CreateBlackHole(_BoxColumn, 0, WaveCount);
             }
             else if (_ItemType > 160 && !_BombCreated && _ItemType < 166)
             {
                 _BombCreated = true;
-                cBombController2 _BombController = DestroyableItemFactory.CreateBomb2(_BoxColumn, 0, WaveCount);
+                DestroyableItemFactory.CreateBomb2(_BoxColumn, 0, WaveCount);
             }
             else if (_ItemType > 165 && !_BombCreated && _ItemType < 171)
             {
                 _BombCreated = true;
-                cBombController _BombController = DestroyableItemFactory.CreateBomb(_BoxColumn, 0, WaveCount);
+                DestroyableItemFactory.CreateBomb(_BoxColumn, 0, WaveCount);
             }
             else if (_ItemType > 170 && !_GreenPlusCreated && _ItemType < 176)
             {
                 _GreenPlusCreated = true;
-                cGreenPlusController _BombController = DestroyableItemFactory.CreateGreenPlus(_BoxColumn, 0, WaveCount);
+                DestroyableItemFactory.CreateGreenPlus(_BoxColumn, 0, WaveCount);
             }
             else if (_ItemType > 175 && !_RedPlusCreated && _ItemType < 181)
             {
                 _RedPlusCreated = true;
-                cRedPlusController _BombController = DestroyableItemFactory.CreateRedPlus(_BoxColumn, 0, WaveCount);
+                DestroyableItemFactory.CreateRedPlus(_BoxColumn, 0, WaveCount);
             }
             else if (_ItemType > 180 && !_RedBombCreated && _ItemType < 186)
             {
                 _RedBombCreated = true;
-                cRedBombController _BombController = DestroyableItemFactory.CreateRedBomb(_BoxColumn, 0, WaveCount);
+                DestroyableItemFactory.CreateRedBomb(_BoxColumn, 0, WaveCount);
             }
             else if (_ItemType > 185 && !_RedBomb2Created && _ItemType < 191)
             {
                 _RedBomb2Created = true;
-                cRedBomb2Controller _BombController = DestroyableItemFactory.CreateRedBomb2(_BoxColumn, 0, WaveCount);
+                DestroyableItemFactory.CreateRedBomb2(_BoxColumn, 0, WaveCount);
             }
             else if (_ItemType > 190 && _ItemType < 196 && !cLaserDestroyerController.Instance.gameObject.activeSelf && !_LaserCreated)
             {
                 _LaserCreated = true;
-                cLaserStarterController _BombController = DestroyableItemFactory.CreateLaserStarter(_BoxColumn, 0, WaveCount);
+                DestroyableItemFactory.CreateLaserStarter(_BoxColumn, 0, WaveCount);
             }
             else if (_ItemType > 195 && !cLaserDestroyerController.Instance.gameObject.activeSelf)
             {
-                cBallAdderController _BombController = DestroyableItemFactory.CreateBallAdder(_BoxColumn, 0, WaveCount);
+                DestroyableItemFactory.CreateBallAdder(_BoxColumn, 0, WaveCount);
             }
             else
             {
