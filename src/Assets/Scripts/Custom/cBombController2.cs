@@ -119,10 +119,10 @@ public class cBombController2 : cBaseActionItem {
 			BombSoundController.Instance.Play ();
 
 			GameObject itemGameObject = _Collision.gameObject.transform.parent.gameObject;
-			cBaseDestroyableItem itemControllerpart = itemGameObject.GetComponent <cBaseDestroyableItem>();
+			cBaseDestroyableItem itemController = itemGameObject.GetComponent <cBaseDestroyableItem>();
 
-			GameGraph.Score += itemControllerpart.GetBoxPower ();
-			itemControllerpart.DestroyNow ();
+			GameGraph.Score += itemController.GetBoxPower ();
+			itemController.DestroyNow ();
 		}
 		else if (_Collision.tag.Equals ("BallLauncher") || _Collision.tag.Equals ("DestroyLaser")) {
 			DestroyNow ();
