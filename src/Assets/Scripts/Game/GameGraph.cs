@@ -60,8 +60,8 @@ public class GameGraph : MonoBehaviour
 
     public void Start()
     {
-        float width = (float)Screen.width;
-        float height = (float)Screen.height;
+        float width = Screen.width;
+        float height = Screen.height;
         float aspectratio = width / height;
 
         float maxsize = 320f;

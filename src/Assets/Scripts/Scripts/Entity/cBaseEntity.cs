@@ -25,11 +25,7 @@ public class cBaseEntity
 			DBTable cAttributeDBTable = cAttribute as DBTable;
 			if (cAttributeDBTable != null)
 			{
-				string cTableName = string.Empty;
-				
-				cTableName += cAttributeDBTable.TableName;
-				
-				Hashtable cTableHashTable = FileUtils.LoadHashTableFromFile(cTableName);
+				Hashtable cTableHashTable = FileUtils.LoadHashTableFromFile(cAttributeDBTable.TableName);
 				
 				if (cTableHashTable.ContainsKey("ID_" + _ID.ToString()))
 				{
@@ -243,10 +239,6 @@ public class cBaseEntity
 			DBTable cAttributeDBTable = cAttribute as DBTable;
 			if (cAttributeDBTable != null)
 			{
-				string cTableName = string.Empty;
-				
-				cTableName += cAttributeDBTable.TableName;
-				
 				Hashtable cTableHashTable = FileUtils.LoadHashTableFromFile(cAttributeDBTable.TableName);
 			
 
